@@ -15,7 +15,7 @@ namespace UnityEngine {
 		public List<Widget> screen = new List<Widget>();
 		HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 
-		// Starts at AdInit and runs its frame and the next scene's first frame.
+		// Starts at AdInit, whose Ads loads the Menu, and runs until the Menu shows.
 		public Player(string prefsFile) {
 			PlayerPrefs.Open(prefsFile);
 			Time.time = 0;
@@ -32,7 +32,7 @@ namespace UnityEngine {
 			Frame();
 		}
 
-		public void Frame() {
+		void Frame() {
 			Time.time += Step;
 			foreach (var script in scripts)
 				if (started.Add(script))
