@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -46,11 +47,13 @@ public class GameTests : IDisposable {
 	}
 
 	// Plays Game3 and puts each pattern back in its place, the first one after a wrong try.
+	// A tap on a pattern while it shows, and the slider moved before Check, change nothing.
 	static void PlayGame3(Player player) {
 		player.Tap("Play");
 		var top = Patterns(player).Take(10).ToList();
 		Assert.DoesNotContain("", top);
-		player.Wait(player.scripts.OfType<Game3>().Single().time_to_show + 0.1f);
+		player.Tap(top[0]);
+		Assert.True(Task.Run(() => player.Wait(player.scripts.OfType<Game3>().Single().time_to_show + 0.1f)).Wait(10000));
 		Assert.All(Patterns(player).Take(10), image => Assert.Equal("", image));
 		Assert.Equal(top.OrderBy(image => image), Patterns(player).Skip(10).OrderBy(image => image));
 		int first = player.screen.FindIndex(w => w.image != null) + 1;
@@ -60,6 +63,7 @@ public class GameTests : IDisposable {
 			player.Tap(top[i]);
 			player.Tap((first + i).ToString());
 		}
+		player.Slide(player.screen.FindIndex(w => w.kind == "Slider") + 1, 20);
 		player.Tap("Check");
 	}
 
@@ -133,6 +137,9 @@ public class GameTests : IDisposable {
 	[Fact]
 	public void Game3_hides_the_patterns_and_scores_them_put_back_with_the_time() {
 		var player = Open("Game3");
+		player.Tap("Check");
+		Assert.Contains("Your score: 0 Memorizing time 0 s", player.Show());
+		Assert.Contains("Record 0 / 0 s", player.Show());
 		PlayGame3(player);
 		Assert.Contains("Your score: 10 Memorizing time 3 s", player.Show());
 		Assert.Contains("Record 10 / 3 s", player.Show());

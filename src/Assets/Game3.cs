@@ -89,11 +89,11 @@ public class Game3 : MonoBehaviour {
 		if((!reset_record) && (result_counter >= game3_record)){
 			if(result_counter == game3_record){
 				if(TimeToShow<game3_record_of || game3_record_of == 0)
-					PlayerPrefs.SetInt("Game3 RecordOf", time_to_show);
+					PlayerPrefs.SetInt("Game3 RecordOf", (int)TimeToShow);
 			}
 			else{
 				PlayerPrefs.SetInt("Game3 Record", result_counter);
-				PlayerPrefs.SetInt("Game3 RecordOf", time_to_show); 
+				PlayerPrefs.SetInt("Game3 RecordOf", (int)TimeToShow); 
 			}
 		}
 	}
@@ -154,7 +154,7 @@ public class Game3 : MonoBehaviour {
 		int i; 
 		result_counter=0;  
 		for(i=0; i< 10; i++)
-			if(Copy_to_remember[i] == Textures_to_remember[i])
+			if(Copy_to_remember[i] != null && Copy_to_remember[i] == Textures_to_remember[i])
 				result_counter++;
 	}
 	
@@ -167,25 +167,25 @@ public class Game3 : MonoBehaviour {
 		}
 	}
 	void textures_remember() {	
-		if(GUI.Button(new Rect(Screen.width/24f, (Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[0]) )) 
+		if(GUI.Button(new Rect(Screen.width/24f, (Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[0]) ) && count_done) 
 			Textures_to_remember[0] = texture_to_be_moved; 
-		if(GUI.Button(new Rect(Screen.width/24f+ Screen.width/6 + Screen.width/48f, (Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[1]) )) 
+		if(GUI.Button(new Rect(Screen.width/24f+ Screen.width/6 + Screen.width/48f, (Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[1]) ) && count_done) 
 			Textures_to_remember[1] = texture_to_be_moved; 
-		if(GUI.Button(new Rect(Screen.width/24f+ 2*Screen.width/6 + 2*Screen.width/48f, (Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[2]) )) 
+		if(GUI.Button(new Rect(Screen.width/24f+ 2*Screen.width/6 + 2*Screen.width/48f, (Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[2]) ) && count_done) 
 			Textures_to_remember[2] = texture_to_be_moved; 
-		if(GUI.Button(new Rect(Screen.width/24f+ 3*Screen.width/6 + 3*Screen.width/48f, (Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[3]) )) 
+		if(GUI.Button(new Rect(Screen.width/24f+ 3*Screen.width/6 + 3*Screen.width/48f, (Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[3]) ) && count_done) 
 			Textures_to_remember[3] = texture_to_be_moved; 
-		if(GUI.Button(new Rect(Screen.width/24f+ 4*Screen.width/6 + 4*Screen.width/48f, (Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[4]) )) 
+		if(GUI.Button(new Rect(Screen.width/24f+ 4*Screen.width/6 + 4*Screen.width/48f, (Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[4]) ) && count_done) 
 			Textures_to_remember[4] = texture_to_be_moved; 
-		if(GUI.Button(new Rect(Screen.width/24f, (Screen.height/8)+1.1f*(Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[5]) )) 
+		if(GUI.Button(new Rect(Screen.width/24f, (Screen.height/8)+1.1f*(Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[5]) ) && count_done) 
 			Textures_to_remember[5] = texture_to_be_moved; 
-		if(GUI.Button(new Rect(Screen.width/24f+ Screen.width/6 + Screen.width/48f, (Screen.height/8)+1.1f*(Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[6]) )) 
+		if(GUI.Button(new Rect(Screen.width/24f+ Screen.width/6 + Screen.width/48f, (Screen.height/8)+1.1f*(Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[6]) ) && count_done) 
 			Textures_to_remember[6] = texture_to_be_moved; 
-		if(GUI.Button(new Rect(Screen.width/24f+ 2*Screen.width/6 + 2*Screen.width/48f, (Screen.height/8)+1.1f*(Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[7]) )) 
+		if(GUI.Button(new Rect(Screen.width/24f+ 2*Screen.width/6 + 2*Screen.width/48f, (Screen.height/8)+1.1f*(Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[7]) ) && count_done) 
 			Textures_to_remember[7] = texture_to_be_moved; 
-		if(GUI.Button(new Rect(Screen.width/24f+ 3*Screen.width/6 + 3*Screen.width/48f, (Screen.height/8)+1.1f*(Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[8]) )) 
+		if(GUI.Button(new Rect(Screen.width/24f+ 3*Screen.width/6 + 3*Screen.width/48f, (Screen.height/8)+1.1f*(Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[8]) ) && count_done) 
 			Textures_to_remember[8] = texture_to_be_moved; 
-		if(GUI.Button(new Rect(Screen.width/24f+ 4*Screen.width/6 + 4*Screen.width/48f, (Screen.height/8)+1.1f*(Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[9]) )) 
+		if(GUI.Button(new Rect(Screen.width/24f+ 4*Screen.width/6 + 4*Screen.width/48f, (Screen.height/8)+1.1f*(Screen.height/8), (Screen.width/6), (Screen.height/8)), (Textures_to_remember[9]) ) && count_done) 
 			Textures_to_remember[9] = texture_to_be_moved; 
 	}
 	void textures_move() {
