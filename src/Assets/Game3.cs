@@ -45,7 +45,7 @@ public class Game3 : MonoBehaviour {
 
 		textures_remember(); 
 		GUI.Label(new Rect(Screen.width/24f,Screen.height/4+1.2f*(Screen.height/8), (Screen.width/8), (Screen.height/12)), "Time");
-		time_to_show = (int) GUI.HorizontalSlider(new Rect(Screen.width/6, Screen.height/4+1.3f*(Screen.height/8), (float)(0.6*Screen.width), (Screen.height/14)), time_to_show, 1.0f, 20.0f);
+		time_to_show = (int) GUI.HorizontalSlider(new Rect(Screen.width/6, Screen.height/4+1.3f*(Screen.height/8), 0.6f*Screen.width, (Screen.height/14)), time_to_show, 1.0f, 20.0f);
 		
 		GUI.Label(new Rect(0.8f*Screen.width, Screen.height/4+1.2f*(Screen.height/8), Screen.width/8f, Screen.height/12f), "("+time_to_show.ToString("f1")+") s");
 
@@ -74,11 +74,11 @@ public class Game3 : MonoBehaviour {
 
 		textures_move();
 
-		if ((GUI.Button(new Rect(Screen.width/40f, (float)(11f*Screen.height/15f + 1.8*Screen.height/16), (int)(Screen.width-2*Screen.width/40) , (Screen.height/16)), "BACK"))) {
+		if ((GUI.Button(new Rect(Screen.width/40f, 11f*Screen.height/15f + 1.8f*Screen.height/16, Screen.width-2*Screen.width/40 , (Screen.height/16)), "BACK"))) {
 			Application.LoadLevel(Application.loadedLevel - 3); 
 		}
 
-		if ((GUI.Button(new Rect(Screen.width/40f, 11f*Screen.height/15f + 3*Screen.height/16, (int)(Screen.width-2*Screen.width/40) , (Screen.height/16)), "Reset Record"))) {
+		if ((GUI.Button(new Rect(Screen.width/40f, 11f*Screen.height/15f + 3*Screen.height/16, Screen.width-2*Screen.width/40 , (Screen.height/16)), "Reset Record"))) {
 			PlayerPrefs.SetFloat("Game3 Record", 0);
 			PlayerPrefs.SetFloat("Game3 RecordOf", 0);
 			reset_record=true;

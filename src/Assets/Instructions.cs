@@ -28,8 +28,8 @@ public class Instructions : MonoBehaviour {
 		customSkin3.label.fontSize=Screen.width/25; 
 
 		GUI.Label(new Rect(0, 0, ScreenW, 0.3f*ScreenH), textstring1);
-		GUI.Label(new Rect(0, 0.3f*ScreenH, (int)ScreenW, 0.6f*ScreenH), textstring2);
-		GUI.Label(new Rect(0, 0.6f*ScreenH, (int)Screen.width, 0.9f*ScreenH), textstring3);  
+		GUI.Label(new Rect(0, 0.3f*ScreenH, ScreenW, 0.6f*ScreenH), textstring2);
+		GUI.Label(new Rect(0, 0.6f*ScreenH, Screen.width, 0.9f*ScreenH), textstring3);  
 
 		GUI.skin = customSkin3;
 		if( GUI.Button(new Rect(0, 0.9f*ScreenH, ScreenW, ScreenH/10f),  "BACK" ) )

@@ -203,11 +203,11 @@ public class Game1 : MonoBehaviour {
 
 		GUI.BeginGroup(new Rect(padx, y, groupWidth, groupHeight));
 		GUI.Label (new Rect (Screen.width / 40f , groupHeight / 10, Screen.width / 8, groupHeight / 12), "Length"  );
-		serielength=(int) GUI.HorizontalSlider (new Rect (Screen.width / 6f , groupHeight / 8, (float)0.65 * Screen.width, groupHeight / 10), serielength,  1f, 50f);
+		serielength=(int) GUI.HorizontalSlider (new Rect (Screen.width / 6f , groupHeight / 8, 0.65f * Screen.width, groupHeight / 10), serielength,  1f, lengthMax);
 		GUI.Label (new Rect (0.85f * Screen.width , groupHeight / 10, Screen.width / 8f, groupHeight / 12), "(" + serielength.ToString("f0") + ")"  );
 
 		GUI.Label (new Rect (Screen.width / 40f , groupHeight / 4, Screen.width / 8, groupHeight / 12), "Time"  );
-		time_to_show=(float) GUI.HorizontalSlider (new Rect (Screen.width / 6 , (float)(groupHeight /3.5) , (float)(0.65 * Screen.width), groupHeight / 10), time_to_show,  0.1f, 1f);
+		time_to_show= GUI.HorizontalSlider (new Rect (Screen.width / 6 , groupHeight /3.5f , 0.65f * Screen.width, groupHeight / 10), time_to_show,  0.1f, 1f);
 		GUI.Label (new Rect (0.85f * Screen.width , groupHeight / 4, Screen.width / 8f, groupHeight / 12), "(" + time_to_show.ToString("f1")+ ")" + " s"  );
 
 		if (first)
@@ -245,7 +245,7 @@ public class Game1 : MonoBehaviour {
 
 		}
 
-		if(GUI.Button(new Rect(Screen.width / 40f, (float)(groupHeight / 3  + 2.5 * groupHeight / 8), Screen.width - 2 * Screen.width / 40 , groupHeight / 8), "BACK"))
+		if(GUI.Button(new Rect(Screen.width / 40f, groupHeight / 3  + 2.5f * groupHeight / 8, Screen.width - 2 * Screen.width / 40 , groupHeight / 8), "BACK"))
 		{
 			Application.LoadLevel(Application.loadedLevel - 1);
 		}

@@ -79,11 +79,11 @@ public class Game2 : MonoBehaviour {
 
 
 		GUI.Label (new Rect (Screen.width / 40f , 1.875f * Screen.height/3, Screen.width / 8, Screen.height / 12), "Length"  );
-		serielength=(int) GUI.HorizontalSlider (new Rect (Screen.width / 6f , 1.92f * Screen.height/3, (float)(0.6 * Screen.width), Screen.height / 14f), serielength,  1f, 50f);
+		serielength=(int) GUI.HorizontalSlider (new Rect (Screen.width / 6f , 1.92f * Screen.height/3, 0.6f * Screen.width, Screen.height / 14f), serielength,  1f, 50f);
 		GUI.Label (new Rect (0.8f * Screen.width , 1.875f * Screen.height/3, Screen.width / 8f, Screen.height / 12f), "(" + serielength.ToString("f0") + ")"  );
 		
 		GUI.Label (new Rect (Screen.width / 40f , 2.075f * Screen.height/3, Screen.width / 8, Screen.height / 12), "Time"  );
-		time_to_show=(float) GUI.HorizontalSlider (new Rect (Screen.width / 6 , 2.12f * Screen.height/3, (float)(0.6 * Screen.width), Screen.height / 14), time_to_show,  0.1f, 1f);
+		time_to_show= GUI.HorizontalSlider (new Rect (Screen.width / 6 , 2.12f * Screen.height/3, 0.6f * Screen.width, Screen.height / 14), time_to_show,  0.1f, 1f);
 		GUI.Label (new Rect (0.8f * Screen.width , 2.075f * (Screen.height/3), Screen.width / 8f, Screen.height / 12f), "(" + time_to_show.ToString("f1")+ ")" + " s"  );
 		
 		if (first)
@@ -96,7 +96,7 @@ public class Game2 : MonoBehaviour {
 			
 		}
 
-		if(GUI.Button(new Rect(Screen.width / 40f, (float)(11f * Screen.height / 15f + 0.6 * (Screen.height / 16)), Screen.width - 2 * Screen.width / 40 , Screen.height / 16), "Play"))
+		if(GUI.Button(new Rect(Screen.width / 40f, 11f * Screen.height / 15f + 0.6f * (Screen.height / 16), Screen.width - 2 * Screen.width / 40 , Screen.height / 16), "Play"))
 		{
 			
 			
@@ -123,14 +123,14 @@ public class Game2 : MonoBehaviour {
 			num_flashed = false;
 		}
 		
-		if(GUI.Button(new Rect(Screen.width / 40f, (float)(11f * Screen.height / 15f + 1.8 * Screen.height / 16d), Screen.width - 2 * Screen.width / 40 , Screen.height / 16), "BACK"))
+		if(GUI.Button(new Rect(Screen.width / 40f, 11f * Screen.height / 15f + 1.8f * Screen.height / 16f, Screen.width - 2 * Screen.width / 40 , Screen.height / 16), "BACK"))
 		{
 			Application.LoadLevel(Application.loadedLevel - 2);
 		}
 		
 		
 		
-		if(GUI.Button(new Rect(Screen.width / 40f, (float)(11f * Screen.height / 15f + 3d * Screen.height / 16d), Screen.width - 2 * Screen.width / 40 , Screen.height / 16), "Reset Record"))
+		if(GUI.Button(new Rect(Screen.width / 40f, 11f * Screen.height / 15f + 3f * Screen.height / 16f, Screen.width - 2 * Screen.width / 40 , Screen.height / 16), "Reset Record"))
 		{
 			PlayerPrefs.SetFloat("Game2 Record", 0f);
 			PlayerPrefs.SetFloat("Game2 RecordOf", 0f);
@@ -207,8 +207,7 @@ public class Game2 : MonoBehaviour {
 
 	int GetNumber()
 	{
-		int	number = Random.Range(0, 10);  
-		return number;
+		return Random.Range(0, 10);
 	}
 	
 	void DoCountDown()
