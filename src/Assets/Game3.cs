@@ -22,7 +22,7 @@ public class Game3 : MonoBehaviour {
 	public bool count_done = true;
 	
 	private float OnStartTime;
-	private float OnTimeRemaining;
+	private float OnTimeElapsed;
 	private float TimeToShow; 
 
 	public  GUISkin customSkin1;
@@ -159,8 +159,8 @@ public class Game3 : MonoBehaviour {
 	}
 	
 	void DoCountDown() {
-		OnTimeRemaining=Time.time-OnStartTime;
-		if (OnTimeRemaining>TimeToShow) {
+		OnTimeElapsed=Time.time-OnStartTime;
+		if (OnTimeElapsed>TimeToShow) {
 			hide=true;
 			count_done=true; 
 			empty_and_move();

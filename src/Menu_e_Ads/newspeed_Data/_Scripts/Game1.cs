@@ -3,9 +3,9 @@ using UnityEngine;
 public class Game1 : MonoBehaviour {
 	
 	float OnStartTime;  
-	float OnTimeRemaining;    
+	float OnTimeElapsed;    
     float OffStartTime;  
-    float OffTimeRemaining;              
+    float OffTimeElapsed;              
     public bool GreenisCounting;
 	public bool BlueisCounting;
 	public bool RedisCounting;
@@ -285,7 +285,7 @@ public class Game1 : MonoBehaviour {
     void Update()
     {
 		DoCountDown();
-        DoCountDown2();
+        DoOffCountDown();
 
 		 if (Input.GetKeyDown(KeyCode.Escape))
 		{
@@ -324,8 +324,8 @@ public class Game1 : MonoBehaviour {
 	}
     void DoCountDown()
 	{
-		OnTimeRemaining = (Time.time - OnStartTime);
-		if (OnTimeRemaining > lightontime1)
+		OnTimeElapsed = (Time.time - OnStartTime);
+		if (OnTimeElapsed > lightontime1)
 		{
 			
 			
@@ -343,10 +343,10 @@ public class Game1 : MonoBehaviour {
     }
 
 
-	void DoCountDown2()
+	void DoOffCountDown()
 	{
-		OffTimeRemaining = (Time.time - OffStartTime);
-		if (OffTimeRemaining > lightontime1)
+		OffTimeElapsed = (Time.time - OffStartTime);
+		if (OffTimeElapsed > lightontime1)
 		{
 			
 		

@@ -34,10 +34,10 @@ public class Game2 : MonoBehaviour {
 	
 	public bool IsCounting;
 	float OnStartTime;
-	float OnTimeRemaining;
+	float OnTimeElapsed;
 
 	public bool FlashisCounting;
-	float OffTimeRemaining;
+	float OffTimeElapsed;
 	float OffStartTime;
 
 	public bool all_flashed;
@@ -194,7 +194,7 @@ public class Game2 : MonoBehaviour {
 			
 			if (FlashisCounting)
 			{
-				DoCountDown2();
+				DoOffCountDown();
 			}
 		}
 
@@ -212,8 +212,8 @@ public class Game2 : MonoBehaviour {
 	
 	void DoCountDown()
 	{
-		OnTimeRemaining = (Time.time - OnStartTime);
-		if (OnTimeRemaining > lightontime1)
+		OnTimeElapsed = (Time.time - OnStartTime);
+		if (OnTimeElapsed > lightontime1)
 		{
 			Debug.Log ("total_counter " +total_counter);
 			
@@ -229,10 +229,10 @@ public class Game2 : MonoBehaviour {
 		
 	}
 	
-	void DoCountDown2()
+	void DoOffCountDown()
 	{
-		OffTimeRemaining = (Time.time - OffStartTime);
-		if (OffTimeRemaining > lightofftime1)
+		OffTimeElapsed = (Time.time - OffStartTime);
+		if (OffTimeElapsed > lightofftime1)
 		{
 			FlashisCounting = false;
 
